@@ -132,7 +132,7 @@ namespace CasterV2
                 // Opens the file normally.
                 pictureBox3.Load(FileName);
             }
-            Dir1 = Path.GetDirectoryName(FileName);
+            Dir2 = Path.GetDirectoryName(FileName);
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace CasterV2
                 // Color.FromArgb(255,128,64,32) gives "ff804020".
                 Pattern1Name = colorDialog1.Color.Name;
             }
-            Dir1 = Path.GetDirectoryName(FileName);
+            Dir3 = Path.GetDirectoryName(FileName);
         }
 
         public void UpdatePattern2(string FileName)
@@ -185,7 +185,7 @@ namespace CasterV2
                 SetPattern2Solid(colorDialog1.Color);
                 Pattern2Name = colorDialog1.Color.Name;
             }
-            Dir1 = Path.GetDirectoryName(FileName);
+            Dir3 = Path.GetDirectoryName(FileName);
         }
 
         public void UpdatePattern3(string FileName)
@@ -205,7 +205,7 @@ namespace CasterV2
                 SetPattern3Solid(colorDialog1.Color);
                 Pattern3Name = colorDialog1.Color.Name;
             }
-            Dir1 = Path.GetDirectoryName(FileName);
+            Dir3 = Path.GetDirectoryName(FileName);
         }
 
         public void UpdatePattern4(string FileName)
@@ -225,7 +225,7 @@ namespace CasterV2
                 SetPattern4Solid(colorDialog1.Color);
                 Pattern4Name = colorDialog1.Color.Name;
             }
-            Dir1 = Path.GetDirectoryName(FileName);
+            Dir3 = Path.GetDirectoryName(FileName);
         }
 
         public void UpdatePictureBox1(Image NewImage)
@@ -516,15 +516,15 @@ namespace CasterV2
             else
             {
                 // In random mode the picked file goes to slot 1 and slots 2 to 4 get random
-                // entries. The index runs 0 to Count - 2, so with 5 entries it is 0 to 3. Index 0
+                // entries. The index runs 0 to Count - 1, so with 5 entries it is 0 to 4. Index 0
                 // is the solid-colour entry, which changes nothing while IsRandom is set.
                 UpdatePattern1(FilePaths[list_patternid.SelectedIndex]);
                 Random rand = new Random();
-                int r = rand.Next(1, list_patternid.Items.Count);
+                int r = rand.Next(1, list_patternid.Items.Count + 1);
                 UpdatePattern2(FilePaths[r-1]);
-                r = rand.Next(1, list_patternid.Items.Count);
+                r = rand.Next(1, list_patternid.Items.Count + 1);
                 UpdatePattern3(FilePaths[r-1]);
-                r = rand.Next(1, list_patternid.Items.Count);
+                r = rand.Next(1, list_patternid.Items.Count + 1);
                 UpdatePattern4(FilePaths[r-1]);
             }
 
@@ -597,7 +597,7 @@ namespace CasterV2
         {
             if (Directory.Exists(CasterV2.Properties.Settings.Default.MaskFolder))
             {
-                folderBrowserDialog1.SelectedPath = CasterV2.Properties.Settings.Default.MaskFolder;
+                folderBrowserDialog2.SelectedPath = CasterV2.Properties.Settings.Default.MaskFolder;
             }
 
             if (folderBrowserDialog2.ShowDialog() == DialogResult.OK)
@@ -866,22 +866,18 @@ namespace CasterV2
                     if (PatternID == 1) 
                     { 
                         b = new Bitmap(pattern1box.Image);
-                        saveFileDialog1.FileName = Pattern1Name;
                     }
                     if (PatternID == 2)
                     {
                         b = new Bitmap(pattern2box.Image);
-                        saveFileDialog1.FileName = Pattern2Name;
                     }
                     if (PatternID == 3)
                     {
                         b = new Bitmap(pattern3box.Image);
-                        saveFileDialog1.FileName = Pattern3Name;
                     }
                     if (PatternID == 4)
                     {
                         b = new Bitmap(pattern4box.Image);
-                        saveFileDialog1.FileName = Pattern4Name;
                     }
 
                     if (Path.GetExtension(saveFileDialog1.FileName) == ".dds")
@@ -1215,10 +1211,9 @@ namespace CasterV2
         {
             IsRandom = true;
             Random rand = new Random();
-            // Next(1, Count) yields 1 to Count - 1, so the index runs 0 to Count - 2. With one
-            // item it returns 1 and the index is 0. list_base must not be empty, because Next
-            // throws when its upper bound is below 1.
-            int r = rand.Next(1, list_base.Items.Count);
+            // Next(1, Count + 1) yields 1 to Count, so the index runs 0 to Count - 1. With one
+            // item it returns 1 and the index is 0. list_base must not be empty.
+            int r = rand.Next(1, list_base.Items.Count + 1);
 
             list_base.Select();
             list_base.SelectedItem = list_base.Items[r-1];
@@ -1233,7 +1228,7 @@ namespace CasterV2
         private void RandomizePattern()
         {
             Random rand = new Random();
-            int r = rand.Next(1, list_patternid.Items.Count);
+            int r = rand.Next(1, list_patternid.Items.Count + 1);
 
             list_patternid.Select();
             list_patternid.SelectedItem = list_patternid.Items[r - 1];

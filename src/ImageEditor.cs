@@ -60,16 +60,19 @@ namespace CasterV2
             pictureBox1.Image = NewImage;
         }
 
+        /// <summary>
+        /// The edits work on a Clone: libgdiplus (Mono) leaves a flip undone on a new Bitmap(Image).
+        /// </summary>
         private void buttonRotate_Click(object sender, EventArgs e)
         {
-            Bitmap b = new Bitmap(ChosenImage());
+            Bitmap b = (Bitmap)ChosenImage().Clone();
             b.RotateFlip(RotateFlipType.Rotate90FlipNone);
             SetChosenImage(b);
         }
 
         private void buttonMirror_Click(object sender, EventArgs e)
         {
-            Bitmap b = new Bitmap(ChosenImage());
+            Bitmap b = (Bitmap)ChosenImage().Clone();
             b.RotateFlip(RotateFlipType.RotateNoneFlipX);
             SetChosenImage(b);
         }
