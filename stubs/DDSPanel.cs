@@ -60,7 +60,8 @@ namespace System.Windows.Forms
         }
 
         /// <summary>
-        /// Writes the texture as a DXT5 (BC3) DDS file, which keeps the alpha.
+        /// Writes the texture as a DXT5 (BC3) DDS file, which keeps the alpha. Best quality keeps two
+        /// colours that meet inside a 4x4 block apart; the faster settings blend them.
         /// </summary>
         public void DDSSave(Stream stream)
         {
@@ -75,6 +76,7 @@ namespace System.Windows.Forms
 
             BcEncoder encoder = new BcEncoder(CompressionFormat.Bc3);
             encoder.OutputOptions.FileFormat = OutputFileFormat.Dds;
+            encoder.OutputOptions.Quality = CompressionQuality.BestQuality;
             encoder.EncodeToStream(bgra, bmp.Width, bmp.Height, BCnEncoder.Encoder.PixelFormat.Bgra32, stream);
         }
     }

@@ -12,7 +12,7 @@ namespace CasterV2.Tests
         {
             string path = Path.Combine(Ui.Folder(), "out.dds");
             Color[] pixels = new Color[8 * 4];
-            for (int i = 0; i < pixels.Length; i++) pixels[i] = i % 8 < 4 ? Color.Red : Color.FromArgb(0, 0, 0, 255);
+            for (int i = 0; i < pixels.Length; i++) pixels[i] = i % 8 < 2 ? Color.Red : i % 8 < 4 ? Color.Blue : Color.Transparent;
             using (Form1 form = Ui.OpenMain())
             {
                 form.ddsPanel1 = new DDSPanel();
@@ -22,6 +22,7 @@ namespace CasterV2.Tests
 
                 Assert.Equal(new Size(8, 4), form.ddsPanel1.Image.Size);
                 Ui.SameColour(Color.Red, Ui.Pixel(form.ddsPanel1.Image, 1, 1));
+                Ui.SameColour(Color.Blue, Ui.Pixel(form.ddsPanel1.Image, 2, 1));
                 Assert.Equal(0, Ui.Pixel(form.ddsPanel1.Image, 6, 1).A);
             }
         }
