@@ -578,7 +578,15 @@ namespace CasterV2
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            System.Diagnostics.Process.Start(e.Link.LinkData.ToString());
+            // Mono on Linux opens no web address through Process.Start(url); xdg-open does.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                System.Diagnostics.Process.Start("xdg-open", e.Link.LinkData.ToString());
+            }
+            else
+            {
+                System.Diagnostics.Process.Start(e.Link.LinkData.ToString());
+            }
         }
 
         private void pictureBox3_Click(object sender, EventArgs e)
