@@ -7,7 +7,7 @@ namespace CasterV2.Tests
     public class WindowsTests
     {
         [Fact]
-        public void FilterListsMatchingBasesWhatever_TheirCase()
+        public void FilterListsMatchingBasesWhateverTheirCase()
         {
             string dir = Ui.Folder();
             Ui.Png(dir, "top_red.png", 1, Color.Red);
