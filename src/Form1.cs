@@ -101,9 +101,9 @@ namespace CasterV2
         {
             BaseName = Path.GetFileNameWithoutExtension(FileName);
 
-            // Path.GetExtension keeps case, so only a lower-case ".dds" goes through DDSPanel.
-            // Every other name goes to PictureBox.Load.
-            if (Path.GetExtension(FileName) == ".dds")
+            // A ".dds" name in any case goes through DDSPanel. Every other name goes to
+            // PictureBox.Load.
+            if (Path.GetExtension(FileName).ToLower() == ".dds")
             {
                 loadDDS(FileName);
                 // Both boxes get the same Image instance, so the result preview shows the plain
@@ -122,7 +122,7 @@ namespace CasterV2
 
         public void UpdateMask(string FileName)
         {
-            if (Path.GetExtension(FileName) == ".dds")
+            if (Path.GetExtension(FileName).ToLower() == ".dds")
             {
                 loadDDS(FileName);
                 pictureBox3.Image = ddsPanel1.Image;
@@ -142,10 +142,11 @@ namespace CasterV2
         /// </summary>
         public void UpdatePattern1(string FileName)
         {
-            if (Path.GetExtension(FileName) == ".dds")
+            if (Path.GetExtension(FileName).ToLower() == ".dds")
             {
                 loadDDS(FileName);
                 pattern1box.Image = ddsPanel1.Image;
+                Pattern1Name = Path.GetFileNameWithoutExtension(FileName);
             }
             else if (FileName != "固定")
             {
@@ -164,10 +165,11 @@ namespace CasterV2
 
         public void UpdatePattern2(string FileName)
         {
-            if (Path.GetExtension(FileName) == ".dds")
+            if (Path.GetExtension(FileName).ToLower() == ".dds")
             {
                 loadDDS(FileName);
                 pattern2box.Image = ddsPanel1.Image;
+                Pattern2Name = Path.GetFileNameWithoutExtension(FileName);
             }
             else if (FileName != "固定")
             {
@@ -190,10 +192,11 @@ namespace CasterV2
 
         public void UpdatePattern3(string FileName)
         {
-            if (Path.GetExtension(FileName) == ".dds")
+            if (Path.GetExtension(FileName).ToLower() == ".dds")
             {
                 loadDDS(FileName);
                 pattern3box.Image = ddsPanel1.Image;
+                Pattern3Name = Path.GetFileNameWithoutExtension(FileName);
             }
             else if (FileName != "固定")
             {
@@ -210,10 +213,11 @@ namespace CasterV2
 
         public void UpdatePattern4(string FileName)
         {
-            if (Path.GetExtension(FileName) == ".dds")
+            if (Path.GetExtension(FileName).ToLower() == ".dds")
             {
                 loadDDS(FileName);
                 pattern4box.Image = ddsPanel1.Image;
+                Pattern4Name = Path.GetFileNameWithoutExtension(FileName);
             }
             else if (FileName != "固定")
             {
@@ -491,6 +495,7 @@ namespace CasterV2
 
         private void list_patternid_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (list_patternid.SelectedIndex == -1) { return; }
             if (IsRandom == false)
             {
                 if (PatternID == 1)
@@ -620,6 +625,7 @@ namespace CasterV2
 
         private void list_mask_SelectedIndexChanged(object sender, EventArgs e)
         {
+                if (list_mask.SelectedIndex == -1) { return; }
                 if (FilePathsMask[list_mask.SelectedIndex] != "无")
                 {
                     UpdateMask(FilePathsMask[list_mask.SelectedIndex]);
@@ -645,6 +651,7 @@ namespace CasterV2
                 if (result == DialogResult.OK)
                 {
                     SetPattern1Solid(colorDialog1.Color);
+                    Pattern1Name = colorDialog1.Color.Name;
                 }
             }
             else
@@ -672,6 +679,7 @@ namespace CasterV2
                 if (result == DialogResult.OK)
                 {
                     SetPattern2Solid(colorDialog1.Color);
+                    Pattern2Name = colorDialog1.Color.Name;
                 }
             }
             else
@@ -699,6 +707,7 @@ namespace CasterV2
                 if (result == DialogResult.OK)
                 {
                     SetPattern3Solid(colorDialog1.Color);
+                    Pattern3Name = colorDialog1.Color.Name;
                 }
             }
             else
@@ -726,6 +735,7 @@ namespace CasterV2
                 if (result == DialogResult.OK)
                 {
                     SetPattern4Solid(colorDialog1.Color);
+                    Pattern4Name = colorDialog1.Color.Name;
                 }
             }
             else
@@ -804,7 +814,7 @@ namespace CasterV2
                     // Code to write the stream goes here.
                     Bitmap b = new Bitmap(pictureBox1.Image);
 
-                    if (Path.GetExtension(saveFileDialog1.FileName) == ".dds")
+                    if (Path.GetExtension(saveFileDialog1.FileName).ToLower() == ".dds")
                     {
                         if (ddsPanel1 == null)
                         {
@@ -821,7 +831,7 @@ namespace CasterV2
                     }
 
                     myStream.Close();
-                    if (Path.GetExtension(saveFileDialog1.FileName) == ".dds")
+                    if (Path.GetExtension(saveFileDialog1.FileName).ToLower() == ".dds")
                     {
                         saveDDS(saveFileDialog1.FileName);
                     }
@@ -888,7 +898,7 @@ namespace CasterV2
                         b = new Bitmap(pattern4box.Image);
                     }
 
-                    if (Path.GetExtension(saveFileDialog1.FileName) == ".dds")
+                    if (Path.GetExtension(saveFileDialog1.FileName).ToLower() == ".dds")
                     {
                         if (ddsPanel1 == null)
                         {
@@ -903,7 +913,7 @@ namespace CasterV2
                     }
                     myStream.Close();
 
-                    if (Path.GetExtension(saveFileDialog1.FileName) == ".dds")
+                    if (Path.GetExtension(saveFileDialog1.FileName).ToLower() == ".dds")
                     {
                         saveDDS(saveFileDialog1.FileName);
                     }
@@ -941,7 +951,7 @@ namespace CasterV2
                     // Code to write the stream goes here.
                     Bitmap b = new Bitmap(pictureBox2.Image);
 
-                    if (Path.GetExtension(saveFileDialog1.FileName) == ".dds")
+                    if (Path.GetExtension(saveFileDialog1.FileName).ToLower() == ".dds")
                     {
                         if (ddsPanel1 == null)
                         {
@@ -956,7 +966,7 @@ namespace CasterV2
                     }
 
                     myStream.Close();
-                    if (Path.GetExtension(saveFileDialog1.FileName) == ".dds")
+                    if (Path.GetExtension(saveFileDialog1.FileName).ToLower() == ".dds")
                     {
                         saveDDS(saveFileDialog1.FileName);
                     }
@@ -1104,6 +1114,7 @@ namespace CasterV2
                 }
             }
 
+            bmp1b.Dispose(); bmp3.Dispose(); bmp4.Dispose(); bmp5.Dispose(); bmp6.Dispose(); bmp7.Dispose();
             pictureBox2.Image = bmp2;
             g.Dispose();
         }
@@ -1217,10 +1228,12 @@ namespace CasterV2
         /// </summary>
         private void button9_Click(object sender, EventArgs e)
         {
+            // With no base listed there is nothing to pick, and IsRandom stays clear.
+            if (list_base.Items.Count == 0) { return; }
             IsRandom = true;
             Random rand = new Random();
             // Next(1, Count + 1) yields 1 to Count, so the index runs 0 to Count - 1. With one
-            // item it returns 1 and the index is 0. list_base must not be empty.
+            // item it returns 1 and the index is 0.
             int r = rand.Next(1, list_base.Items.Count + 1);
 
             list_base.Select();
@@ -1243,10 +1256,11 @@ namespace CasterV2
         }
 
         /// <summary>
-        /// list_base indices match FilePathsBase one to one.
+        /// list_base indices match FilePathsBase one to one. A cleared list has no selection, -1.
         /// </summary>
         private void list_base_SelectedIndexChanged(object sender, EventArgs e)
         {
+            if (list_base.SelectedIndex == -1) { return; }
             UpdateBase(FilePathsBase[list_base.SelectedIndex]);
         }
 
@@ -1289,7 +1303,8 @@ namespace CasterV2
             {
                 Bitmap OutputImage = new Bitmap(32,32);
                 Bitmap InputBitmap = new Bitmap(swatchImage, 32,32);
-                Bitmap Overlay = new Bitmap(Bitmap.FromFile(IconOverlayPath),32,32);
+                Bitmap Overlay;
+                using (Image OverlayFile = Bitmap.FromFile(IconOverlayPath)) { Overlay = new Bitmap(OverlayFile,32,32); }
 
 
 
@@ -1369,7 +1384,7 @@ namespace CasterV2
                     // Code to write the stream goes here.
                     Bitmap b = new Bitmap(swatch.Image);
 
-                    if (Path.GetExtension(saveFileDialog1.FileName) == ".dds")
+                    if (Path.GetExtension(saveFileDialog1.FileName).ToLower() == ".dds")
                     {
                         if (ddsPanel1 == null)
                         {
@@ -1384,7 +1399,7 @@ namespace CasterV2
                     }
 
                     myStream.Close();
-                    if (Path.GetExtension(saveFileDialog1.FileName) == ".dds")
+                    if (Path.GetExtension(saveFileDialog1.FileName).ToLower() == ".dds")
                     {
                         saveDDS(saveFileDialog1.FileName);
                     }

@@ -37,6 +37,9 @@ namespace CasterV2.Tests
                 Ui.SameColour(Color.FromArgb(255, 10, 20, 30), Ui.Pixel(form.pictureBox1Image(), 0, 0));
                 Assert.Equal(0, Ui.Pixel(form.pictureBox1Image(), 1, 0).A);
                 Assert.Equal("top", form.BaseName);
+
+                form.UpdateBase(Ui.Dds(Path.GetDirectoryName(path), "SHOE.DDS", 1, Color.Blue));
+                Ui.SameColour(Color.Blue, Ui.Pixel(form.pictureBox1Image(), 0, 0));
             }
         }
     }

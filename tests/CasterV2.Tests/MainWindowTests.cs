@@ -53,6 +53,9 @@ namespace CasterV2.Tests
                 Assert.Equal(new Size(3, 2), form.pictureBox1Image().Size);
                 Assert.Equal(new Size(3, 2), form.pictureBox2Image().Size);
                 Assert.Equal("top", form.BaseName);
+
+                list.SelectedIndex = -1;
+                Assert.Equal("top", form.BaseName);
             }
             Settings.Default.BaseFolder = "";
             Settings.Default.Save();
@@ -72,6 +75,9 @@ namespace CasterV2.Tests
                 Ui.Get<ListBox>(form, "list_patternid").SelectedIndex = 1;
                 Ui.SameColour(Color.Orange, Ui.Pixel(form.pattern2boxImage(), 1, 1));
                 Ui.SameColour(Color.White, Ui.Pixel(form.pattern1boxImage(), 1, 1));
+                Assert.Equal("plaid", form.Pattern2Name);
+
+                Ui.Get<ListBox>(form, "list_patternid").SelectedIndex = -1;
                 Assert.Equal("plaid", form.Pattern2Name);
             }
         }
@@ -93,6 +99,9 @@ namespace CasterV2.Tests
                 list.SelectedIndex = 0;
                 Assert.Equal(new Size(2048, 2048), mask.Image.Size);
                 Ui.SameColour(Color.White, Ui.Pixel(mask.Image, 2, 2));
+
+                list.SelectedIndex = -1;
+                Assert.Equal(new Size(2048, 2048), mask.Image.Size);
             }
         }
 
@@ -165,6 +174,11 @@ namespace CasterV2.Tests
                 }
                 Assert.Equal(2, picked.Count);
                 Assert.Contains(form.BaseName, new[] { "a", "b" });
+
+                form.ContentFilter = "zzz";
+                form.UpdateBaseDirectory();
+                Ui.Click(form, "button9");
+                Assert.False(Ui.Get<bool>(form, "IsRandom"));
             }
         }
     }
