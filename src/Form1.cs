@@ -55,8 +55,7 @@ namespace CasterV2
 
             if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
             {
-                string FolderPath = folderBrowserDialog1.SelectedPath;
-                CasterV2.Properties.Settings.Default.BaseFolder = FolderPath;
+                CasterV2.Properties.Settings.Default.BaseFolder = folderBrowserDialog1.SelectedPath;
                 CasterV2.Properties.Settings.Default.Save();
 
                 UpdateBaseDirectory();
@@ -82,7 +81,7 @@ namespace CasterV2
                     ddsPanel1 = new System.Windows.Forms.DDSPanel();
                 }
 
-                ddsPanel1.DDSLoad((System.IO.Stream)fs, true);
+                ddsPanel1.DDSLoad(fs, true);
 
                 fs.Close();
             }
@@ -353,8 +352,7 @@ namespace CasterV2
             }
                 if (folderBrowserDialog1.ShowDialog() == DialogResult.OK)
                 {
-                    string FolderPath = folderBrowserDialog1.SelectedPath;
-                    CasterV2.Properties.Settings.Default.PatternsFolder = FolderPath;
+                    CasterV2.Properties.Settings.Default.PatternsFolder = folderBrowserDialog1.SelectedPath;
                     CasterV2.Properties.Settings.Default.Save();
 
                     UpdatePatterns();
@@ -615,8 +613,7 @@ namespace CasterV2
 
             if (folderBrowserDialog2.ShowDialog() == DialogResult.OK)
             {
-                string FolderPath = folderBrowserDialog2.SelectedPath;
-                CasterV2.Properties.Settings.Default.MaskFolder = FolderPath;
+                CasterV2.Properties.Settings.Default.MaskFolder = folderBrowserDialog2.SelectedPath;
                 CasterV2.Properties.Settings.Default.Save();
 
                 UpdateMasksDirectory();
@@ -646,9 +643,7 @@ namespace CasterV2
             MouseEventArgs me = e as MouseEventArgs;
             if (me.Button == MouseButtons.Right)
             {
-                DialogResult result = colorDialog1.ShowDialog();
-
-                if (result == DialogResult.OK)
+                if (colorDialog1.ShowDialog() == DialogResult.OK)
                 {
                     SetPattern1Solid(colorDialog1.Color);
                     Pattern1Name = colorDialog1.Color.Name;
@@ -674,9 +669,7 @@ namespace CasterV2
             MouseEventArgs me = e as MouseEventArgs;
             if (me.Button == MouseButtons.Right)
             {
-                DialogResult result = colorDialog1.ShowDialog();
-
-                if (result == DialogResult.OK)
+                if (colorDialog1.ShowDialog() == DialogResult.OK)
                 {
                     SetPattern2Solid(colorDialog1.Color);
                     Pattern2Name = colorDialog1.Color.Name;
@@ -702,9 +695,7 @@ namespace CasterV2
             MouseEventArgs me = e as MouseEventArgs;
             if (me.Button == MouseButtons.Right)
             {
-                DialogResult result = colorDialog1.ShowDialog();
-
-                if (result == DialogResult.OK)
+                if (colorDialog1.ShowDialog() == DialogResult.OK)
                 {
                     SetPattern3Solid(colorDialog1.Color);
                     Pattern3Name = colorDialog1.Color.Name;
@@ -730,9 +721,7 @@ namespace CasterV2
             MouseEventArgs me = e as MouseEventArgs;
             if (me.Button == MouseButtons.Right)
             {
-                DialogResult result = colorDialog1.ShowDialog();
-
-                if (result == DialogResult.OK)
+                if (colorDialog1.ShowDialog() == DialogResult.OK)
                 {
                     SetPattern4Solid(colorDialog1.Color);
                     Pattern4Name = colorDialog1.Color.Name;
@@ -782,7 +771,7 @@ namespace CasterV2
             using (System.IO.FileStream fs = new System.IO.FileStream(filename, System.IO.FileMode.Create,
                                                                       System.IO.FileAccess.Write))
             {
-                ddsPanel1.DDSSave((System.IO.Stream)fs);
+                ddsPanel1.DDSSave(fs);
 
                 fs.Close();
             }
@@ -989,10 +978,9 @@ namespace CasterV2
         /// </summary>
         private void Generate()
         { 
-            Image bmp1 = pictureBox1.Image;
             // GetPixel needs a Bitmap while the boxes hold Image, so each source is copied into a
             // Bitmap. The output takes the base's size.
-            Bitmap bmp2 = new Bitmap(  bmp1.Width,bmp1.Height );
+            Bitmap bmp2 = new Bitmap(pictureBox1.Image.Width, pictureBox1.Image.Height);
             Bitmap bmp1b = new Bitmap(pictureBox1.Image);
             Bitmap bmp3 = new Bitmap(pictureBox3.Image);
             Bitmap bmp4 = new Bitmap(pattern1box.Image);
@@ -1015,7 +1003,6 @@ namespace CasterV2
             HasPattern3 = false;
             HasPattern4 = false;
 
-            Graphics g = Graphics.FromImage(bmp2);
             for (int i = 0; i < bmp2.Width; i++)
             {
                 PatternLine = 0;
@@ -1116,7 +1103,6 @@ namespace CasterV2
 
             bmp1b.Dispose(); bmp3.Dispose(); bmp4.Dispose(); bmp5.Dispose(); bmp6.Dispose(); bmp7.Dispose();
             pictureBox2.Image = bmp2;
-            g.Dispose();
         }
 
         GeneratorOptions form2;
@@ -1306,43 +1292,27 @@ namespace CasterV2
                 Bitmap Overlay;
                 using (Image OverlayFile = Bitmap.FromFile(IconOverlayPath)) { Overlay = new Bitmap(OverlayFile,32,32); }
 
-
-
-                int PatternFrame = 0;
-                int PatternLine = 0;
-
-                using (Graphics g = Graphics.FromImage(OutputImage))
+                for (int i = 0; i < OutputImage.Width; i++)
                 {
-                    for (int i = 0; i < OutputImage.Width; i++)
+                    for (int j = 0; j < OutputImage.Height; j++)
                     {
-                        PatternLine = 0;
-                        PatternFrame++;
-                        for (int j = 0; j < OutputImage.Height; j++)
+                        Color Layer = Overlay.GetPixel(i, j);
+                        Color Base = InputBitmap.GetPixel(i, j);
+                        // An overlay pixel is used only where it is fully opaque and the icon
+                        // pixel is not fully transparent, so the overlay keeps within the
+                        // icon's shape.
+                        if (Layer.A == 255 && Base.A != 0)
                         {
-                            if (PatternFrame >= Overlay.Width) { PatternFrame = 0; }
-
-                            PatternLine++;
-                            if (PatternLine >= Overlay.Height) { PatternLine = 0; }
-
-                            Color Layer = Overlay.GetPixel(i, j);
-                            Color Base = InputBitmap.GetPixel(i, j);
-                            // An overlay pixel is used only where it is fully opaque and the icon
-                            // pixel is not fully transparent, so the overlay keeps within the
-                            // icon's shape.
-                            if (Layer.A == 255 && Base.A != 0)
-                            {
-                                OutputImage.SetPixel(i, j, Overlay.GetPixel(i, j));
-                            }
-                            else
-                            {
-                                OutputImage.SetPixel(i, j, InputBitmap.GetPixel(i, j));
-                            }
+                            OutputImage.SetPixel(i, j, Overlay.GetPixel(i, j));
+                        }
+                        else
+                        {
+                            OutputImage.SetPixel(i, j, InputBitmap.GetPixel(i, j));
                         }
                     }
-
-                    swatchImage = OutputImage;
-                    g.Dispose();
                 }
+
+                swatchImage = OutputImage;
             }
 
             swatch.Image = swatchImage;
