@@ -23,7 +23,7 @@ namespace CasterV2
         public string Pattern2Name = "默认";
         public string Pattern3Name = "默认";
         public string Pattern4Name = "默认";
-        string Dir1, Dir2, Dir3, Dir4;
+        string BaseDir, MaskDir, PatternDir, SaveDir;
 
         /// <summary>
         /// Each list holds full paths in the same order as its ListBox, so SelectedIndex indexes it
@@ -116,7 +116,7 @@ namespace CasterV2
                 pictureBox1.Load(FileName);
                 pictureBox2.Load(FileName);
             }
-            Dir1 = Path.GetDirectoryName(FileName);
+            BaseDir = Path.GetDirectoryName(FileName);
         }
 
         public void UpdateMask(string FileName)
@@ -131,7 +131,7 @@ namespace CasterV2
                 // Opens the file normally.
                 pictureBox3.Load(FileName);
             }
-            Dir2 = Path.GetDirectoryName(FileName);
+            MaskDir = Path.GetDirectoryName(FileName);
         }
 
         /// <summary>
@@ -159,7 +159,7 @@ namespace CasterV2
                 // Color.FromArgb(255,128,64,32) gives "ff804020".
                 Pattern1Name = colorDialog1.Color.Name;
             }
-            Dir3 = Path.GetDirectoryName(FileName);
+            PatternDir = Path.GetDirectoryName(FileName);
         }
 
         public void UpdatePattern2(string FileName)
@@ -186,7 +186,7 @@ namespace CasterV2
                 SetPattern2Solid(colorDialog1.Color);
                 Pattern2Name = colorDialog1.Color.Name;
             }
-            Dir3 = Path.GetDirectoryName(FileName);
+            PatternDir = Path.GetDirectoryName(FileName);
         }
 
         public void UpdatePattern3(string FileName)
@@ -207,7 +207,7 @@ namespace CasterV2
                 SetPattern3Solid(colorDialog1.Color);
                 Pattern3Name = colorDialog1.Color.Name;
             }
-            Dir3 = Path.GetDirectoryName(FileName);
+            PatternDir = Path.GetDirectoryName(FileName);
         }
 
         public void UpdatePattern4(string FileName)
@@ -228,7 +228,7 @@ namespace CasterV2
                 SetPattern4Solid(colorDialog1.Color);
                 Pattern4Name = colorDialog1.Color.Name;
             }
-            Dir3 = Path.GetDirectoryName(FileName);
+            PatternDir = Path.GetDirectoryName(FileName);
         }
 
         public void UpdatePictureBox1(Image NewImage)
@@ -263,9 +263,9 @@ namespace CasterV2
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            if (Dir1 != null)
+            if (BaseDir != null)
             {
-                openFileDialog1.InitialDirectory = Dir1;
+                openFileDialog1.InitialDirectory = BaseDir;
             }
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -594,9 +594,9 @@ namespace CasterV2
 
         private void pictureBox3_Click(object sender, EventArgs e)
         {
-            if (Dir2 != null)
+            if (MaskDir != null)
             {
-                openFileDialog1.InitialDirectory = Dir2;
+                openFileDialog1.InitialDirectory = MaskDir;
             }
             if (openFileDialog1.ShowDialog() == DialogResult.OK)
             {
@@ -651,9 +651,9 @@ namespace CasterV2
             }
             else
             {
-                if (Dir3 != null)
+                if (PatternDir != null)
                 {
-                    openFileDialog1.InitialDirectory = Dir3;
+                    openFileDialog1.InitialDirectory = PatternDir;
                 }
                 if (openFileDialog1.ShowDialog() == DialogResult.OK)
                 {
@@ -677,9 +677,9 @@ namespace CasterV2
             }
             else
             {
-                if (Dir3 != null)
+                if (PatternDir != null)
                 {
-                    openFileDialog1.InitialDirectory = Dir3;
+                    openFileDialog1.InitialDirectory = PatternDir;
                 }
                 if (openFileDialog1.ShowDialog() == DialogResult.OK)
                 {
@@ -703,9 +703,9 @@ namespace CasterV2
             }
             else
             {
-                if (Dir3 != null)
+                if (PatternDir != null)
                 {
-                    openFileDialog1.InitialDirectory = Dir3;
+                    openFileDialog1.InitialDirectory = PatternDir;
                 }
                 if (openFileDialog1.ShowDialog() == DialogResult.OK)
                 {
@@ -729,9 +729,9 @@ namespace CasterV2
             }
             else
             {
-                if (Dir3 != null)
+                if (PatternDir != null)
                 {
-                    openFileDialog1.InitialDirectory = Dir3;
+                    openFileDialog1.InitialDirectory = PatternDir;
                 }
                 if (openFileDialog1.ShowDialog() == DialogResult.OK)
                 {
@@ -742,7 +742,7 @@ namespace CasterV2
 
         }
 
-       ImageEditor form3;
+       ImageEditor imageEditor;
 
         /// <summary>
         /// One editor window is reused while open. A new one is made only if none exists or the
@@ -750,16 +750,16 @@ namespace CasterV2
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            if (form3 == null  || form3.IsDisposed == true)
+            if (imageEditor == null  || imageEditor.IsDisposed == true)
             {
-                form3 = new ImageEditor();  
+                imageEditor = new ImageEditor();  
             }
-            if (form3.form1 == null)
+            if (imageEditor.form1 == null)
             {
-                form3.form1 = this;
+                imageEditor.form1 = this;
             }
-            form3.UpdateComboBoxValue(PatternID);
-            form3.Show();
+            imageEditor.UpdateComboBoxValue(PatternID);
+            imageEditor.Show();
         }
 
         /// <summary>
@@ -825,7 +825,7 @@ namespace CasterV2
                         saveDDS(saveFileDialog1.FileName);
                     }
                 }
-                Dir4 = Path.GetDirectoryName(saveFileDialog1.FileName);
+                SaveDir = Path.GetDirectoryName(saveFileDialog1.FileName);
             }
         }
 
@@ -907,7 +907,7 @@ namespace CasterV2
                         saveDDS(saveFileDialog1.FileName);
                     }
                 }
-                Dir4 = Path.GetDirectoryName(saveFileDialog1.FileName);
+                SaveDir = Path.GetDirectoryName(saveFileDialog1.FileName);
             }
         }
 
@@ -960,7 +960,7 @@ namespace CasterV2
                         saveDDS(saveFileDialog1.FileName);
                     }
                 }
-                Dir4 = Path.GetDirectoryName(saveFileDialog1.FileName);
+                SaveDir = Path.GetDirectoryName(saveFileDialog1.FileName);
             }
         }
 
@@ -1105,7 +1105,7 @@ namespace CasterV2
             pictureBox2.Image = bmp2;
         }
 
-        GeneratorOptions form2;
+        GeneratorOptions generatorOptions;
         /// <summary>
         /// Generate reads these for every patterned pixel. Threshold is the step per round, and
         /// DarkPoint and LightPoint are the base channel values at which darkening and lightening
@@ -1117,29 +1117,29 @@ namespace CasterV2
 
         private void button11_Click(object sender, EventArgs e)
         {          
-            if (form2 == null || form2.IsDisposed == true)
+            if (generatorOptions == null || generatorOptions.IsDisposed == true)
             {
-                form2 = new GeneratorOptions();
+                generatorOptions = new GeneratorOptions();
             }
-            if (form2.form1 == null)
+            if (generatorOptions.form1 == null)
             {
-                form2.form1 = this;
+                generatorOptions.form1 = this;
             }
-            form2.Show();
+            generatorOptions.Show();
         }
 
         private void button1_Click(object sender, EventArgs e)
         {
-            if (form3 == null  || form3.IsDisposed == true)
+            if (imageEditor == null  || imageEditor.IsDisposed == true)
             {
-                form3 = new ImageEditor();  
+                imageEditor = new ImageEditor();  
             }
-            if (form3.form1 == null)
+            if (imageEditor.form1 == null)
             {
-                form3.form1 = this;
+                imageEditor.form1 = this;
             }
-            form3.UpdateComboBoxValue(0);
-            form3.Show();
+            imageEditor.UpdateComboBoxValue(0);
+            imageEditor.Show();
         }
 
         public Image pictureBox1Image()
@@ -1174,16 +1174,16 @@ namespace CasterV2
 
         private void button5_Click(object sender, EventArgs e)
         {
-            if (form3 == null  || form3.IsDisposed == true)
+            if (imageEditor == null  || imageEditor.IsDisposed == true)
             {
-                form3 = new ImageEditor();
+                imageEditor = new ImageEditor();
             }
-            if (form3.form1 == null)
+            if (imageEditor.form1 == null)
             {
-                form3.form1 = this;
+                imageEditor.form1 = this;
             }
-            form3.UpdateComboBoxValue(5);
-            form3.Show();
+            imageEditor.UpdateComboBoxValue(5);
+            imageEditor.Show();
         }
         
 
@@ -1193,17 +1193,17 @@ namespace CasterV2
         }
         private void button8_Click(object sender, EventArgs e)
         {
-            if (form4 == null || form4.IsDisposed == true)
+            if (addFilter == null || addFilter.IsDisposed == true)
             {
-                form4 = new AddFilter();
+                addFilter = new AddFilter();
             }
-            if (form4.form1 == null)
+            if (addFilter.form1 == null)
             {
-                form4.form1 = this;
+                addFilter.form1 = this;
             }
-            form4.Show();
+            addFilter.Show();
         }
-        AddFilter form4;
+        AddFilter addFilter;
         bool IsRandom = false;
 
         /// <summary>
@@ -1374,23 +1374,23 @@ namespace CasterV2
                         saveDDS(saveFileDialog1.FileName);
                     }
                 }
-                Dir4 = Path.GetDirectoryName(saveFileDialog1.FileName);
+                SaveDir = Path.GetDirectoryName(saveFileDialog1.FileName);
             }
         }
 
         private void button12_Click(object sender, EventArgs e)
         {
-            if (form3 == null || form3.IsDisposed == true)
+            if (imageEditor == null || imageEditor.IsDisposed == true)
             {
-                form3 = new ImageEditor();
+                imageEditor = new ImageEditor();
             }
-            if (form3.form1 == null)
+            if (imageEditor.form1 == null)
             {
-                form3.form1 = this;
+                imageEditor.form1 = this;
             }
-            form3.UpdateComboBoxValue(5);
-            form3.OpenStencilTool();
-            form3.Show();
+            imageEditor.UpdateComboBoxValue(5);
+            imageEditor.OpenStencilTool();
+            imageEditor.Show();
         }
 
         private IContainer components = null;

@@ -17,7 +17,7 @@ namespace CasterV2.Tests
             {
                 ListBox list = Ui.Get<ListBox>(form, "list_base");
                 Ui.Click(form, "button8");
-                AddFilter filter = Ui.Get<AddFilter>(form, "form4");
+                AddFilter filter = Ui.Get<AddFilter>(form, "addFilter");
                 TextBox text = Ui.Get<TextBox>(filter, "textBox1");
 
                 text.Text = "top";
@@ -36,7 +36,7 @@ namespace CasterV2.Tests
                 filter.Close();
                 form.ContentFilter = "sho";
                 Ui.Click(form, "button8");
-                Assert.Equal("sho", Ui.Get<TextBox>(Ui.Get<AddFilter>(form, "form4"), "textBox1").Text);
+                Assert.Equal("sho", Ui.Get<TextBox>(Ui.Get<AddFilter>(form, "addFilter"), "textBox1").Text);
             }
         }
 
@@ -55,7 +55,7 @@ namespace CasterV2.Tests
                 Assert.Equal(221, Ui.Pixel(form.pictureBox2Image(), 0, 0).R);
 
                 Ui.Click(form, "button11");
-                GeneratorOptions options = Ui.Get<GeneratorOptions>(form, "form2");
+                GeneratorOptions options = Ui.Get<GeneratorOptions>(form, "generatorOptions");
                 Assert.Equal(128, Ui.Get<NumericUpDown>(options, "numericDarkPoint").Value);
                 Ui.Get<NumericUpDown>(options, "numericThreshold").Value = 2;
                 Ui.Get<NumericUpDown>(options, "numericDarkPoint").Value = 200;
@@ -64,7 +64,7 @@ namespace CasterV2.Tests
 
                 options.Close();
                 Ui.Click(form, "button11");
-                options = Ui.Get<GeneratorOptions>(form, "form2");
+                options = Ui.Get<GeneratorOptions>(form, "generatorOptions");
                 Assert.Equal(2, Ui.Get<NumericUpDown>(options, "numericThreshold").Value);
                 Assert.Equal(200, Ui.Get<NumericUpDown>(options, "numericDarkPoint").Value);
                 Assert.Equal(128, Ui.Get<NumericUpDown>(options, "numericLightPoint").Value);
@@ -81,7 +81,7 @@ namespace CasterV2.Tests
                 Ui.Get<ListBox>(form, "list_pattern").SelectedIndex = 1;
                 Ui.Get<ComboBox>(form, "swatchChoice").SelectedIndex = 1;
                 Ui.Click(form, "button2");
-                ImageEditor editor = Ui.Get<ImageEditor>(form, "form3");
+                ImageEditor editor = Ui.Get<ImageEditor>(form, "imageEditor");
                 Assert.Equal("图案 2", Ui.Get<ComboBox>(editor, "comboBox1").SelectedItem);
 
                 Ui.Click(editor, "buttonMirror");
@@ -110,7 +110,7 @@ namespace CasterV2.Tests
                 form.UpdateBase(Ui.Png(dir, "base.png", 32, Ui.Fill(32 * 32, Color.FromArgb(200, 200, 200))));
                 Ui.Click(form, "button3");
                 Ui.Click(form, "button5");
-                ImageEditor editor = Ui.Get<ImageEditor>(form, "form3");
+                ImageEditor editor = Ui.Get<ImageEditor>(form, "imageEditor");
                 typeof(ImageEditor).GetMethod("ApplyStencil", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(editor, new object[] { stencil });
 
