@@ -980,13 +980,13 @@ namespace CasterV2
         { 
             // GetPixel needs a Bitmap while the boxes hold Image, so each source is copied into a
             // Bitmap. The output takes the base's size.
-            Bitmap bmp2 = new Bitmap(pictureBox1.Image.Width, pictureBox1.Image.Height);
-            Bitmap bmp1b = new Bitmap(pictureBox1.Image);
-            Bitmap bmp3 = new Bitmap(pictureBox3.Image);
-            Bitmap bmp4 = new Bitmap(pattern1box.Image);
-            Bitmap bmp5 = new Bitmap(pattern2box.Image);
-            Bitmap bmp6 = new Bitmap(pattern3box.Image);
-            Bitmap bmp7 = new Bitmap(pattern4box.Image);
+            Bitmap OutputBmp = new Bitmap(pictureBox1.Image.Width, pictureBox1.Image.Height);
+            Bitmap BaseBmp = new Bitmap(pictureBox1.Image);
+            Bitmap MaskBmp = new Bitmap(pictureBox3.Image);
+            Bitmap Pattern1Bmp = new Bitmap(pattern1box.Image);
+            Bitmap Pattern2Bmp = new Bitmap(pattern2box.Image);
+            Bitmap Pattern3Bmp = new Bitmap(pattern3box.Image);
+            Bitmap Pattern4Bmp = new Bitmap(pattern4box.Image);
 
             // Pattern coordinates are counters, not i and j, so a small pattern tiles over the
             // base. PatternFrame advances once per column and wraps to 0 when it reaches the width
@@ -1003,13 +1003,13 @@ namespace CasterV2
             HasPattern3 = false;
             HasPattern4 = false;
 
-            for (int i = 0; i < bmp2.Width; i++)
+            for (int i = 0; i < OutputBmp.Width; i++)
             {
                 PatternLine = 0;
                 PatternFrame++;
-                for (int j = 0; j < bmp2.Height; j++)
+                for (int j = 0; j < OutputBmp.Height; j++)
                 {
-                    Color maskPix = bmp3.GetPixel(i, j);
+                    Color maskPix = MaskBmp.GetPixel(i, j);
 
                     Bitmap PatternBmp = null;
 
@@ -1019,11 +1019,11 @@ namespace CasterV2
                     // with no channel at 255 leaves the base pixel as it is.
                     if (maskPix.R == 255 && maskPix.G == 255 && maskPix.B == 255)
                     {
-                        PatternBmp = bmp4;
+                        PatternBmp = Pattern1Bmp;
                     }
-                    else if (maskPix.R == 255) { PatternBmp = bmp5; HasPattern2 = true; }
-                    else if (maskPix.G == 255) { PatternBmp = bmp6; HasPattern3 = true; }
-                    else if (maskPix.B == 255) { PatternBmp = bmp7; HasPattern4 = true; } 
+                    else if (maskPix.R == 255) { PatternBmp = Pattern2Bmp; HasPattern2 = true; }
+                    else if (maskPix.G == 255) { PatternBmp = Pattern3Bmp; HasPattern3 = true; }
+                    else if (maskPix.B == 255) { PatternBmp = Pattern4Bmp; HasPattern4 = true; } 
 
                     if (PatternBmp != null)
                     {
@@ -1033,9 +1033,9 @@ namespace CasterV2
                         // pattern, so unpatterned pixels do not move the pattern down.
                         PatternLine++;
                         if (PatternLine >= PatternBmp.Height) { PatternLine = 0; }
-                            Color BasePix = bmp1b.GetPixel(i, j);
-                            // Fully transparent base pixels are not written. bmp2 is a new 32-bit
-                            // ARGB bitmap, so those pixels stay transparent.
+                            Color BasePix = BaseBmp.GetPixel(i, j);
+                            // Fully transparent base pixels are not written. OutputBmp is a new
+                            // 32-bit ARGB bitmap, so those pixels stay transparent.
                             if (BasePix.A != 0)
                             {
                             Color patternpixel = PatternBmp.GetPixel(PatternFrame, PatternLine);
@@ -1091,18 +1091,18 @@ namespace CasterV2
                                 // Alpha comes from the base, not the pattern, so the base decides
                                 // which areas are see-through.
                                 Color result = Color.FromArgb(BasePix.A, r, gg, b);
-                                bmp2.SetPixel(i, j, result);
+                                OutputBmp.SetPixel(i, j, result);
                             }
                     }
                     else
                     {
-                        bmp2.SetPixel(i, j, bmp1b.GetPixel(i, j));
+                        OutputBmp.SetPixel(i, j, BaseBmp.GetPixel(i, j));
                     }
                 }
             }
 
-            bmp1b.Dispose(); bmp3.Dispose(); bmp4.Dispose(); bmp5.Dispose(); bmp6.Dispose(); bmp7.Dispose();
-            pictureBox2.Image = bmp2;
+            BaseBmp.Dispose(); MaskBmp.Dispose(); Pattern1Bmp.Dispose(); Pattern2Bmp.Dispose(); Pattern3Bmp.Dispose(); Pattern4Bmp.Dispose();
+            pictureBox2.Image = OutputBmp;
         }
 
         GeneratorOptions generatorOptions;
