@@ -287,12 +287,12 @@ namespace CasterV2
 
             if (Directory.Exists(CasterV2.Properties.Settings.Default.PatternsFolder))
             {
-                string[] dirs = Directory.GetFiles(CasterV2.Properties.Settings.Default.PatternsFolder);
+                string[] files = Directory.GetFiles(CasterV2.Properties.Settings.Default.PatternsFolder);
 
-                foreach (string dir in dirs)
+                foreach (string file in files)
                 {
-                    list_patternid.Items.Add(Path.GetFileNameWithoutExtension(dir));
-                    FilePaths.Add(dir);
+                    list_patternid.Items.Add(Path.GetFileNameWithoutExtension(file));
+                    FilePaths.Add(file);
                 }
             }
         }
@@ -309,14 +309,14 @@ namespace CasterV2
 
             if (Directory.Exists(CasterV2.Properties.Settings.Default.BaseFolder))
             {
-                string[] dirs = Directory.GetFiles(CasterV2.Properties.Settings.Default.BaseFolder);
+                string[] files = Directory.GetFiles(CasterV2.Properties.Settings.Default.BaseFolder);
 
-                foreach (string dir in dirs)
+                foreach (string file in files)
                 {
-                    if (ContentFilter == ""   ||   Path.GetFileNameWithoutExtension(dir).ToLower().Contains(ContentFilter.ToLower()))
+                    if (ContentFilter == ""   ||   Path.GetFileNameWithoutExtension(file).ToLower().Contains(ContentFilter.ToLower()))
                     {
-                        list_base.Items.Add(Path.GetFileNameWithoutExtension(dir));
-                        FilePathsBase.Add(dir);
+                        list_base.Items.Add(Path.GetFileNameWithoutExtension(file));
+                        FilePathsBase.Add(file);
                     }
                 }
             }
@@ -334,12 +334,12 @@ namespace CasterV2
 
             if (Directory.Exists(CasterV2.Properties.Settings.Default.MaskFolder))
             {
-                string[] dirs = Directory.GetFiles(CasterV2.Properties.Settings.Default.MaskFolder);
+                string[] files = Directory.GetFiles(CasterV2.Properties.Settings.Default.MaskFolder);
 
-                foreach (string dir in dirs)
+                foreach (string file in files)
                 {
-                    list_mask.Items.Add(Path.GetFileNameWithoutExtension(dir));
-                    FilePathsMask.Add(dir);
+                    list_mask.Items.Add(Path.GetFileNameWithoutExtension(file));
+                    FilePathsMask.Add(file);
                 }
             }
         }
