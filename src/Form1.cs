@@ -1040,7 +1040,7 @@ namespace CasterV2
                             {
                             Color patternpixel = PatternBmp.GetPixel(PatternFrame, PatternLine);
                             byte r = patternpixel.R;
-                            byte gg = patternpixel.G;
+                            byte g = patternpixel.G;
                             byte b = patternpixel.B;
 
                             // ColorPoint picks the base channel with the largest value. Ties fall
@@ -1070,7 +1070,7 @@ namespace CasterV2
                                 for (int k = DarkPoint - BasePixColor; k >= 0; k--)
                                 {
                                     for (int l = Threshold; l > 0; l--) { if (r > 0) { r--;} }
-                                    for (int l = Threshold; l > 0; l--) { if (gg > 0) { gg--; } }
+                                    for (int l = Threshold; l > 0; l--) { if (g > 0) { g--; } }
                                     for (int l = Threshold; l > 0; l--) { if (b > 0) { b--; } }
                                 }
                             }
@@ -1084,13 +1084,13 @@ namespace CasterV2
                                 for (int k = BasePixColor; k >= LightPoint; k--)
                                 {
                                     for (int l = Threshold; l > 0; l--) { if (r < 255) { r++; } }
-                                    for (int l = Threshold; l > 0; l--) { if (gg < 255) { gg++; } }
+                                    for (int l = Threshold; l > 0; l--) { if (g < 255) { g++; } }
                                     for (int l = Threshold; l > 0; l--) { if (b < 255) { b++; } }
                                 }
                             }
                                 // Alpha comes from the base, not the pattern, so the base decides
                                 // which areas are see-through.
-                                Color result = Color.FromArgb(BasePix.A, r, gg, b);
+                                Color result = Color.FromArgb(BasePix.A, r, g, b);
                                 OutputBmp.SetPixel(i, j, result);
                             }
                     }
